@@ -1,5 +1,4 @@
 // Stand-in for Enterprise Library's Data block, which is not served: only what the site calls, on MariaDB.
-using System.Linq;
 using MySqlConnector;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Data
@@ -23,14 +22,16 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public int ExecuteNonQuery(string storedProcedureName, params object[] parameterValues)
         {
-            string strParameters = string.Join(", ", parameterValues.Select((value, index) => "@p" + index));
+            string[] parameterNames = new string[parameterValues.Length];
             using (MySqlConnection connection = new MySqlConnection(connectionString))
-            using (MySqlCommand command = new MySqlCommand("CALL " + storedProcedureName + "(" + strParameters + ")", connection))
+            using (MySqlCommand command = connection.CreateCommand())
             {
                 for (int index = 0; index < parameterValues.Length; index++)
                 {
-                    command.Parameters.AddWithValue("@p" + index, parameterValues[index]);
+                    parameterNames[index] = "@p" + index;
+                    command.Parameters.AddWithValue(parameterNames[index], parameterValues[index]);
                 }
+                command.CommandText = "CALL " + storedProcedureName + "(" + string.Join(", ", parameterNames) + ")";
                 connection.Open();
                 return command.ExecuteNonQuery();
             }
