@@ -11,11 +11,12 @@ namespace FT.GenericBL
         public static void WriteLog(string strPage, string strMethod, string strMessage, string strCategory)
         {
             string strFolder = Path.Combine(HttpRuntime.AppDomainAppPath, "Logs");
+            DateTime dtNow = DateTime.Now;
             lock (objLock)
             {
                 Directory.CreateDirectory(strFolder);
-                File.AppendAllText(Path.Combine(strFolder, strCategory + "_" + DateTime.Now.ToString("yyyyMMdd") + ".log"),
-                    DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + strPage + " " + strMethod + " " + strMessage + Environment.NewLine);
+                File.AppendAllText(Path.Combine(strFolder, strCategory + "_" + dtNow.ToString("yyyyMMdd") + ".log"),
+                    dtNow.ToString("yyyy-MM-dd HH:mm:ss") + " " + strPage + " " + strMethod + " " + strMessage + Environment.NewLine);
             }
         }
     }
