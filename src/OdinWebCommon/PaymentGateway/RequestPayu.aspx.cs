@@ -55,7 +55,7 @@ public class PaymentGateway_RequestPayu : System.Web.UI.Page, System.Web.Session
                 
                 dctParam.Add("key", Convert.ToString(strRequestArray[8]));
                 dctParam.Add("txnid", Convert.ToString(strRequestArray[2]));
-                dctParam.Add("productinfo", Convert.ToString(strRequestArray[13]).ToString());
+                dctParam.Add("productinfo", Convert.ToString(strRequestArray[13]));
                 dctParam.Add("amount", Convert.ToString(strRequestArray[1]));
                 dctParam.Add("email", Convert.ToString(strRequestArray[5]));
                 if (Convert.ToString(strRequestArray[7]).Contains(" "))
